@@ -1,0 +1,160 @@
+using System;
+using Android.App;
+using Android.Graphics;
+using Android.Views;
+using System.Drawing;
+using Android.Widget;
+
+namespace LogicGames3
+{
+	[Activity()]
+	public class DouieruBoardPage: BorderPathBaseBoardPage
+	{
+		private string woodH = "Images/TileContent/wood horizontal.jpg";
+		private string woodV = "Images/TileContent/wood vertical.jpg";
+
+		public DouieruBoardPage() : base(GameType.Douieru)
+		{
+			// Taps on the outer board edge are ignored, so only borders inside the board can be
+			// toggled.
+			allowBoardBorderTaps = false;
+
+			// Planks are redrawn after undo and restart because both can change borders without a
+			// border tap.
+			UndoFired += PlanksBoardPage_UndoFired;
+			RestartFired += PlanksBoardPage_RestartFired;
+		}
+
+		protected override void OnPuzzleLoadCompleted()
+		{
+			base.OnPuzzleLoadCompleted();
+
+			FillPlanks( );
+		}
+
+		private void PlanksBoardPage_UndoFired(object sender, EventArgs e)
+		{
+			FillPlanks();
+		}
+
+		private void PlanksBoardPage_RestartFired(object sender, EventArgs e)
+		{
+			FillPlanks();
+		}
+
+		protected override void SetupBoard()
+		{
+			initialSetup = puzzleDetails[2];
+			solutionString = puzzleDetails[3];
+
+			tileWidth = (float)MiddleBarView.Frame.Width / (float)boardSize;
+
+			SetupBoardGrid(boardSize);
+
+			int tileIndex = 0;
+			BoardTile tile = null;
+
+			for (int row = 0; row < boardSize; row++)
+			{
+				for (int col = 0; col < boardSize; col++)
+				{
+					tile = CreateBoardTile(tileIndex);
+					AddTileToBoardGrid(tile, row, col);
+					tileIndex++;
+				}
+			}
+		}
+
+		protected override BoardTile CreateBoardTile(int tileIndex)
+		{
+			BorderPathBoardTile tile = new BorderPathBoardTile(this, tileWidth, tileIndex, contentBrush: ContentBrush.Accent, lineThicknessProportion: 0.6f);
+
+			tile.BorderTapped += tile_BorderTapped;
+			// Both handlers run on each border tap, so the plank redraw sees the updated border.
+			tile.BorderTapped += plankTile_BorderTapped;
+			tile.RestoreBorderTriggered += tile_RestoreBorderTriggered;
+
+			tile.SetBorder(TileBorders.MinTileBorders);
+
+			// Score bulleye Black or White
+
+			switch (initialSetup[tileIndex])
+			{
+				case 'B':
+					var i1 = tile.SetBackgroundItem2(BoardTileContentType.Image, imageFilePath: "Images/TileContent/bullet_ball_glass_grey.png");
+					i1.ImageZoom = 1.2f;
+				
+					var i2 = tile.SetBackgroundItem3(BoardTileContentType.Image, imageFilePath: "Images/TileContent/different.png");
+					i2.ImageZoom = .5f;
+					
+					break;
+
+				case 'W':
+					var i1a = tile.SetBackgroundItem2(BoardTileContentType.Image, imageFilePath: "Images/TileContent/bullet_ball_glass_grey.png");
+					i1a.ImageZoom = 1.2f;
+
+					var i2a = tile.SetBackgroundItem3(BoardTileContentType.Image, imageFilePath: "Images/TileContent/help_transparent.png");
+					i2a.ImageZoom = .5f;
+					break;
+
+				case 'D':
+					var i1b = tile.SetBackgroundItem2(BoardTileContentType.Image, imageFilePath: "Images/TileContent/bullet_ball_glass_grey.png");
+					i1b.ImageZoom = 1.2f;
+
+					var i2b = tile.SetBackgroundItem3(BoardTileContentType.Image, imageFilePath: "Images/TileContent/equal.png");
+					i2b.ImageZoom = .5f;
+					break;
+			}
+
+			tiles.Add(tile);
+			return tile;
+		}
+
+		protected bool plankTile_BorderTapped(BorderPathBoardTile sender, TileSide tapPosition)
+		{
+			FillPlanks();
+			return true;
+		}
+
+		protected override bool CheckSolution(bool highlightError)
+		{
+			// With no solution string the puzzle can never be reported as solved.
+			if (string.IsNullOrEmpty(solutionString) )
+			{
+				return false;
+			}
+
+			int totalSolution;
+			BorderPathBoardTile tile;
+
+			for (int tileIndex = 0; tileIndex < boardSize * boardSize; tileIndex++)
+			{
+				tile = (BorderPathBoardTile )tiles[tileIndex]; 
+
+				// Each solution character encodes the expected border mask and is compared to
+				// MarkedBorderPath as an int.
+				totalSolution = ParseCharEsa(solutionString[tileIndex] );
+
+				if (totalSolution != (int)(tile.MarkedBorderPath) )
+				{
+					if( highlightError)
+					{
+						HighlightError(tile);
+						// Planks are redrawn after the highlight because HighlightError can change
+						// the borders.
+						FillPlanks();
+					}
+					return false;
+				}
+			}
+
+			return true;
+		}
+
+		private void FillPlanks()
+		{
+		}
+
+
+	}
+}
