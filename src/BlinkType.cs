@@ -1,0 +1,8 @@
+namespace LogicGames3
+{
+	// How a tile blinks.
+	public enum BlinkType
+	{
+		Opacity
+	}
+}

@@ -1,0 +1,39 @@
+namespace LogicGames3
+{
+	// The 32 games, one for each board page.
+	public enum GameType
+	{
+		Arofuro,
+		ArrowWeb,
+		CanalView,
+		CastleWall,
+		CountryRoad,
+		Deddoanguru,
+		Douieru,
+		Endorain,
+		EntryExit,
+		EverySecondTurn,
+		GolemGrad,
+		Hamle,
+		Heki,
+		Hukuwall,
+		Ichimaga,
+		Kanjo,
+		Mintonette,
+		Miti,
+		Mobiriti,
+		Mubunanba,
+		Nuraf,
+		RabbitsAndTrees,
+		RectSlider,
+		Santoitchi,
+		Sasikaku,
+		SignIn,
+		SlashPack,
+		StarryNight,
+		Stostone,
+		Sukoro,
+		TerraX,
+		Tetoron
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for Android (Mono.Android): a point in fractional pixels.
+namespace Android.Graphics
+{
+	public class PointF : Java.Lang.Object
+	{
+		public PointF(float x, float y)
+		{
+			X = x;
+			Y = y;
+		}
+
+		public float X { get; set; }
+
+		public float Y { get; set; }
+	}
+}
