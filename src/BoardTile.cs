@@ -300,6 +300,13 @@ namespace LogicGames3
 				DrawItem(canvas, item, BackgroundTextAsNotation);
 			}
 			DrawItem(canvas, CurrentContent, false);
+			if (borders == TileBorders.MinTileBorders)
+			{
+				using (Paint paint = DrawHelpers.CreateDrawPaint(AllColoursHelper.GetColour(ContentBrush.Lighter), 1))
+				{
+					canvas.DrawRect(0.5f, 0.5f, Width - 0.5f, Height - 0.5f, paint);
+				}
+			}
 			if (!PathOnTop)
 			{
 				OnDrawPath(canvas);
@@ -311,13 +318,6 @@ namespace LogicGames3
 			if (PathOnTop)
 			{
 				OnDrawPath(canvas);
-			}
-			if (borders == TileBorders.MinTileBorders)
-			{
-				using (Paint paint = DrawHelpers.CreateDrawPaint(AllColoursHelper.GetColour(ContentBrush.Lighter), 1))
-				{
-					canvas.DrawRect(0.5f, 0.5f, Width - 0.5f, Height - 0.5f, paint);
-				}
 			}
 		}
 

@@ -5,6 +5,7 @@ namespace LogicGames3
     /// <summary>
     /// Board page for Miti, solved by marking borders, with clue dots drawn at grid corners.
     /// </summary>
+    [Android.App.Activity]
     public class MitiBoardPage : BorderPathBaseBoardPage
     {
         public MitiBoardPage() : base(GameType.Miti)
