@@ -53,11 +53,28 @@ namespace LogicGames3.Tests
 			return said.ToString();
 		}
 
+		// Taps on tiles: "i" or "ixN" taps tile i (N times), "iL", "iT", "iR", "iB" tap tile i near that side.
+		public string[] Steps(string steps)
+		{
+			var moves = new List<string>();
+			foreach (string step in steps.Split(' '))
+			{
+				string[] parts = step.Split('x');
+				int sideAt = "LTRB".IndexOf(step[step.Length - 1]);
+				BoardTile tile = Tiles[int.Parse(sideAt < 0 ? parts[0] : step.Substring(0, step.Length - 1))];
+				float reach = tile.Width * 0.4f;
+				string tap = sideAt < 0 ? Tap(tile) : Tap(tile, new[] { -reach, 0, reach, 0 }[sideAt], new[] { 0, -reach, 0, reach }[sideAt]);
+				for (int i = 0; i < (parts.Length > 1 ? int.Parse(parts[1]) : 1); i++)
+				{
+					moves.Add(tap);
+				}
+			}
+			return moves.ToArray();
+		}
+
 		public string Tap(int tileIndex, int times = 1)
 		{
-			var moves = new string[times];
-			Array.Fill(moves, Tap(Tiles[tileIndex]));
-			return Play(moves);
+			return Play(Steps(tileIndex + "x" + times));
 		}
 	}
 }

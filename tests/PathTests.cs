@@ -1,0 +1,82 @@
+using Xunit;
+
+namespace LogicGames3.Tests
+{
+	// The line and border games: a tap near a side of a tile changes that side in both tiles.
+	public class PathTests
+	{
+		private static Game CountryRoad()
+		{
+			return new Game("CountryRoad", "country-road-test", "3", "8........", "000000000", "C59A0A653");
+		}
+
+		[Fact]
+		public void OnlyATapNearASideDrawsOrRemovesTheLineInBothTiles()
+		{
+			var game = CountryRoad();
+			game.Play(game.Steps("4"));
+			Assert.Equal(TileSide.None, game.Tiles[4].Sides);
+
+			game.Play(game.Steps("4R"));
+			Assert.Equal(TileSide.Right, game.Tiles[4].Sides);
+			Assert.Equal(TileSide.Left, game.Tiles[5].Sides);
+
+			game.Play(game.Steps("5L"));
+			Assert.Equal(TileSide.None, game.Tiles[4].Sides);
+			Assert.Equal(TileSide.None, game.Tiles[5].Sides);
+		}
+
+		[Fact]
+		public void AtTheBoardsEdgeALineChangesOnlyTheTappedTileAndABorderNothing()
+		{
+			var lines = new Game("EntryExit", "entry-exit-edge", "3", "000000000", "C59A0A653", "3");
+			lines.Play(lines.Steps("0L"));
+			Assert.Equal(TileSide.Left, lines.Tiles[0].Sides);
+			Assert.Equal(1, lines.Page.puzzleStatus.Count);
+
+			var borders = new Game("Heki", "heki-edge", "3", "3...6....", "410410410");
+			borders.Play(borders.Steps("0L 0T"));
+			Assert.Equal(TileSide.None, borders.Tiles[0].Sides);
+			Assert.Equal(0, borders.Page.puzzleStatus.Count);
+		}
+
+		[Fact]
+		public void SantoitchiRefusesABorderNextToAHedge()
+		{
+			var game = new Game("Santoitchi", "santoitchi-hedge", "3", "#........", "2", "410410410");
+			game.Play(game.Steps("1L"));
+			Assert.Equal(TileSide.None, game.Tiles[1].Sides);
+			game.Play(game.Steps("1R"));
+			Assert.Equal(TileSide.Right, game.Tiles[1].Sides);
+		}
+
+		[Fact]
+		public void UndoTakesALineBackFromBothTiles()
+		{
+			var game = CountryRoad();
+			game.Play(game.Steps("4R"));
+			game.Play(game.Steps("5B"));
+			game.Play("press Undo");
+			Assert.Equal(TileSide.Left, game.Tiles[5].Sides);
+			Assert.Equal(TileSide.None, game.Tiles[8].Sides);
+			game.Play("press Undo");
+			Assert.Equal(TileSide.None, game.Tiles[4].Sides);
+			Assert.Equal(TileSide.None, game.Tiles[5].Sides);
+		}
+
+		[Fact]
+		public void RegionsAreFoundFromMarkedBordersAndUndoTakesABorderBackFromBothTiles()
+		{
+			var game = new Game("Mubunanba", "mubunanba-regions", "3", "3..2.....", "410410410");
+			game.Play(game.Steps("0R 3R 6R"));
+			string layout = RegionHelper.GetBorderLayout(game.Tiles.ToArray());
+			Assert.Equal("410410410", layout);
+			Assert.Equal(2, RegionHelper.FindRegionsList(layout, 3).Count);
+
+			game.Play("press Undo");
+			Assert.Equal(TileSide.None, game.Tiles[6].Sides);
+			Assert.Equal(TileSide.None, game.Tiles[7].Sides);
+			Assert.Equal(TileSide.Left, game.Tiles[4].Sides);
+		}
+	}
+}
