@@ -13,21 +13,10 @@ namespace LogicGames3
 			return tiles.Find(t => t.Row == row && t.Column == column);
 		}
 
+		// Left and Right, Top and Bottom: each side's bit two places round.
 		public static TileSide Opposite(TileSide side)
 		{
-			switch (side)
-			{
-				case TileSide.Left:
-					return TileSide.Right;
-				case TileSide.Right:
-					return TileSide.Left;
-				case TileSide.Top:
-					return TileSide.Bottom;
-				case TileSide.Bottom:
-					return TileSide.Top;
-				default:
-					return TileSide.None;
-			}
+			return (TileSide)((((int)side << 2) | ((int)side >> 2)) & 0xF);
 		}
 	}
 }

@@ -133,6 +133,7 @@ namespace LogicGames3
 			return content;
 		}
 
+		// Background layer 1; like every layer it is drawn over the tile's background colour (drawOnTop).
 		public BoardTileContent SetBackgroundItem(BoardTileContentType type, string text = null, string imageFilePath = null, ContentBrush contentBrush = ContentBrush.Normal, FillShape fillShape = FillShape.Square, float opacity = 1f, bool drawOnTop = false)
 		{
 			return SetLayer(backgroundItems, 0, new BoardTileContent(type, text, imageFilePath, contentBrush, fillShape, opacity));

@@ -8,13 +8,11 @@ namespace Android.Animation
 	{
 		public long StartDelay { get; set; }
 
-		public long Duration { get; private set; }
-
 		public event EventHandler AnimationEnd;
 
+		// The animation finishes at once, whatever its duration.
 		public Animator SetDuration(long duration)
 		{
-			Duration = duration;
 			return this;
 		}
 

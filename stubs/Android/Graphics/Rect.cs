@@ -11,12 +11,12 @@ namespace Android.Graphics
 			Bottom = bottom;
 		}
 
-		public int Left { get; set; }
+		public int Left { get; }
 
-		public int Top { get; set; }
+		public int Top { get; }
 
-		public int Right { get; set; }
+		public int Right { get; }
 
-		public int Bottom { get; set; }
+		public int Bottom { get; }
 	}
 }

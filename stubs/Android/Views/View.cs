@@ -20,8 +20,6 @@ namespace Android.Views
 
 		public Context Context { get; }
 
-		public ViewGroup Parent { get; internal set; }
-
 		public int Left { get; private set; }
 
 		public int Top { get; private set; }

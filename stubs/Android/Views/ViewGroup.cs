@@ -34,13 +34,11 @@ namespace Android.Views
 		public void AddView(View child, int index)
 		{
 			children.Insert(index, child);
-			child.Parent = this;
 		}
 
 		public void RemoveView(View view)
 		{
 			children.Remove(view);
-			view.Parent = null;
 		}
 
 		public virtual bool OnInterceptTouchEvent(MotionEvent ev)

@@ -3,6 +3,6 @@ namespace Android.Views
 {
 	public class Window : Java.Lang.Object
 	{
-		public View DecorView { get; set; }
+		public View DecorView { get; internal set; }
 	}
 }

@@ -13,14 +13,12 @@ namespace Android.Widget
 
 		public string Text { get; set; } = "";
 
-		public float TextSize { get; set; } = 24f;
-
 		protected override void OnDraw(Canvas canvas)
 		{
 			using (var paint = new Paint())
 			{
 				paint.Color = Color.Black;
-				paint.TextSize = TextSize;
+				paint.TextSize = 24f;
 				paint.TextAlign = Paint.Align.Center;
 				canvas.DrawText(Text, Width / 2f, Height / 2f - (paint.Descent() + paint.Ascent()) / 2f, paint);
 			}
