@@ -1,3 +1,5 @@
+using System.IO;
+using SkiaSharp;
 using Xunit;
 
 namespace LogicGames3.Tests
@@ -24,6 +26,20 @@ namespace LogicGames3.Tests
 			game.Play(game.Steps("5L"));
 			Assert.Equal(TileSide.None, game.Tiles[4].Sides);
 			Assert.Equal(TileSide.None, game.Tiles[5].Sides);
+		}
+
+		[Fact]
+		public void TheScreenShowsTheLineInItsBrush()
+		{
+			var game = CountryRoad();
+			string shot = Path.Combine(Path.GetTempPath(), "country-road-line.png");
+			game.Play(game.Steps("4R"));
+			game.Play("shot " + Path.ChangeExtension(shot, null));
+			using (SKBitmap screen = SKBitmap.Decode(shot))
+			{
+				Assert.Equal(new SKColor(30, 100, 200), screen.GetPixel(300, 320));
+				Assert.NotEqual(new SKColor(30, 100, 200), screen.GetPixel(300, 360));
+			}
 		}
 
 		[Fact]
