@@ -45,9 +45,11 @@ namespace LogicGames3.Tests
 		[Fact]
 		public void AtTheBoardsEdgeALineChangesOnlyTheTappedTileAndABorderNothing()
 		{
-			var lines = new Game("EntryExit", "entry-exit-edge", "3", "000000000", "C59A0A653", "3");
-			lines.Play(lines.Steps("0L"));
-			Assert.Equal(TileSide.Left, lines.Tiles[0].Sides);
+			// Its rows field is one short of the board size, so the last row is missing.
+			var lines = new Game("EntryExit", "entry-exit-edge", "3", "000000", "C5965A", "2");
+			Assert.Equal(6, lines.Tiles.Count);
+			lines.Play(lines.Steps("3B"));
+			Assert.Equal(TileSide.Bottom, lines.Tiles[3].Sides);
 			Assert.Equal(1, lines.Page.puzzleStatus.Count);
 
 			var borders = new Game("Heki", "heki-edge", "3", "3...6....", "410410410");
