@@ -20,6 +20,10 @@ namespace LogicGames3
 		private float downX;
 		private float downY;
 
+		// The brush and thickness of a line or border tile's path.
+		private protected ContentBrush pathBrush;
+		private protected float pathThickness;
+
 		public BoardTile(BaseBoardPage page, float tileWidth, int tileIndex) : base(page)
 		{
 			Index = tileIndex;
@@ -324,6 +328,11 @@ namespace LogicGames3
 
 		protected virtual void OnDrawPath(Canvas canvas)
 		{
+		}
+
+		private protected Paint CreatePathPaint()
+		{
+			return DrawHelpers.CreateDrawPaint(AllColoursHelper.GetColour(pathBrush), (int)Math.Round(pathThickness));
 		}
 
 		private void DrawItem(Canvas canvas, BoardTileContent item, bool asNotation)

@@ -11,14 +11,11 @@ namespace LogicGames3
 	// BorderTapped with that side (None away from the sides).
 	public class BorderPathBoardTile : BoardTile
 	{
-		private readonly ContentBrush contentBrush;
-		private readonly float lineThickness;
-
 		public BorderPathBoardTile(BaseBoardPage page, float tileWidth, int tileIndex, ContentBrush contentBrush, float lineThicknessProportion)
 			: base(page, tileWidth, tileIndex)
 		{
-			this.contentBrush = contentBrush;
-			lineThickness = Math.Max(1f, tileWidth * lineThicknessProportion / 8f);
+			pathBrush = contentBrush;
+			pathThickness = Math.Max(1f, tileWidth * lineThicknessProportion / 8f);
 		}
 
 		public event BorderPathBoardTileTapped BorderTapped;
@@ -42,8 +39,8 @@ namespace LogicGames3
 
 		protected override void OnDrawPath(Canvas canvas)
 		{
-			float inset = lineThickness / 2;
-			using (Paint paint = DrawHelpers.CreateDrawPaint(AllColoursHelper.GetColour(contentBrush), (int)Math.Round(lineThickness)))
+			float inset = pathThickness / 2;
+			using (Paint paint = CreatePathPaint())
 			{
 				if ((Sides & TileSide.Left) != 0)
 				{

@@ -11,15 +11,12 @@ namespace LogicGames3
 	// BorderTapped with that side (None away from the sides).
 	public class LinePathBoardTile : BoardTile
 	{
-		private readonly ContentBrush contentBrush;
-		private readonly float lineThickness;
-
 		// The line is tileWidth * lineThicknessProportion / lineThicknessDivisor thick.
 		public LinePathBoardTile(BaseBoardPage page, float tileWidth, int tileIndex, ContentBrush contentBrush = ContentBrush.Accent, float lineThicknessProportion = 1f, float lineThicknessDivisor = 8f)
 			: base(page, tileWidth, tileIndex)
 		{
-			this.contentBrush = contentBrush;
-			lineThickness = Math.Max(1f, tileWidth * lineThicknessProportion / lineThicknessDivisor);
+			pathBrush = contentBrush;
+			pathThickness = Math.Max(1f, tileWidth * lineThicknessProportion / lineThicknessDivisor);
 		}
 
 		public event LinePathBoardTileTapped BorderTapped;
@@ -51,7 +48,7 @@ namespace LogicGames3
 			}
 			float x = Width / 2f;
 			float y = Height / 2f;
-			using (Paint paint = DrawHelpers.CreateDrawPaint(AllColoursHelper.GetColour(contentBrush), (int)Math.Round(lineThickness)))
+			using (Paint paint = CreatePathPaint())
 			{
 				if ((Sides & TileSide.Left) != 0)
 				{
@@ -70,7 +67,7 @@ namespace LogicGames3
 					canvas.DrawLine(x, y, x, Height, paint);
 				}
 				paint.SetStyle(Paint.Style.Fill);
-				canvas.DrawCircle(x, y, lineThickness / 2, paint);
+				canvas.DrawCircle(x, y, pathThickness / 2, paint);
 			}
 		}
 	}
