@@ -61,6 +61,8 @@ namespace LogicGames3
 					id++;
 				}
 			}
+
+			DrawHedgesBorders();
 		}
 
 		private void DrawHedgesBorders()

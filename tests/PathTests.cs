@@ -61,11 +61,24 @@ namespace LogicGames3.Tests
 		[Fact]
 		public void SantoitchiRefusesABorderNextToAHedge()
 		{
-			var game = new Game("Santoitchi", "santoitchi-hedge", "3", "#........", "2", "410410410");
+			var game = new Game("Santoitchi", "santoitchi-hedge", "3", "#........", "2", "C98222000");
+			var hedge = TileSide.Right | TileSide.Bottom;
+			Assert.Equal(hedge, game.Tiles[0].Sides);
+			Assert.Equal(TileSide.Left, game.Tiles[1].Sides);
+			Assert.Equal(TileSide.Top, game.Tiles[3].Sides);
+			Assert.Contains(RegionHelper.FindRegionsList(RegionHelper.GetBorderLayout(game.Tiles.ToArray()), 3), region => region.Length == 1 && region[0] == 0);
+
 			game.Play(game.Steps("1L"));
-			Assert.Equal(TileSide.None, game.Tiles[1].Sides);
-			game.Play(game.Steps("1R"));
-			Assert.Equal(TileSide.Right, game.Tiles[1].Sides);
+			Assert.Equal(TileSide.Left, game.Tiles[1].Sides);
+			game.Play(game.Steps("1B 2B"));
+			game.Play("press Undo", "press Restart", "reopen");
+			Assert.Equal(hedge, game.Tiles[0].Sides);
+			Assert.Equal(TileSide.Left, game.Tiles[1].Sides);
+
+			game.Play(game.Steps("1B"));
+			game.Play("reopen");
+			Assert.Equal(hedge, game.Tiles[0].Sides);
+			Assert.Equal("[dialog] Well done! The puzzle is solved.", game.Play(game.Steps("2B")).Trim());
 		}
 
 		[Fact]
