@@ -223,6 +223,7 @@ namespace LogicGames3
             int row = (int)(movedDown.Y / tileWidth);
             int column = (int)(movedDown.X / tileWidth);
             int index = row * boardSize + column;
+            startTileIndex = -1;
             if ((index < 0) || (index >= boardSize * boardSize))
             {
                 return;

@@ -141,9 +141,11 @@ namespace LogicGames3
 
                 if (IsDual)
                 {
+                    // A plank in one column is vertical.
+                    string wood = regionArray[0] % boardSize == regionArray[1] % boardSize && regionArray[1] % boardSize == regionArray[2] % boardSize ? woodV : woodH;
                     for (int r = 0; r < 3; r++)
                     {
-                        tiles[regionArray[r]].SetBackgroundItem(BoardTileContentType.Image, null, woodH, ContentBrush.Normal, FillShape.Square, 1f, true);
+                        tiles[regionArray[r]].SetBackgroundItem(BoardTileContentType.Image, null, wood, ContentBrush.Normal, FillShape.Square, 1f, true);
                     }
                 }
                 else

@@ -237,9 +237,8 @@ namespace LogicGames3
 
 		private void DragEnded()
 		{
-			// This assumes DragStarted set a valid startTileIndex; a value of -1 would index out
-			// of range.
-			if (initialSetup[startTileIndex] == 'X')
+			// startTileIndex is -1 when the drag began outside the board, and then there is nothing to move.
+			if (startTileIndex != -1 && initialSetup[startTileIndex] == 'X')
 			{
 				var screenDragPosition = MiddleBarView.DragPosition;
 
@@ -284,6 +283,7 @@ namespace LogicGames3
 			int col = (int)(screenDragPosition.X / tileWidth);
 
 			int newPos = row * boardSize + col;
+			startTileIndex = -1;
 			if (newPos < 0 || newPos >= boardSize * boardSize)
 				return;
 

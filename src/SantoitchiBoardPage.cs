@@ -112,9 +112,9 @@ namespace LogicGames3
 				case TileSide.Right:
 				case TileSide.Bottom:
 					var tileToOpen = BoardHelper.GetTileAt(tiles, tapPosition, sender.Index);
-					// A border next to a '#' tile cannot be toggled, so those regions stay as they
-					// are.
-					if (tileToOpen != null && initialSetup[tileToOpen.Index] == '#')
+					// A border of a '#' tile cannot be toggled from either side, so those regions stay
+					// as they are.
+					if (initialSetup[sender.Index] == '#' || (tileToOpen != null && initialSetup[tileToOpen.Index] == '#'))
 						return false;
 
 					break;

@@ -133,6 +133,7 @@ namespace LogicGames3
 				{
 					// Adjust fixed-content tiles
 					tiles[i].PossibleContentItems[0].ImageSource = GetThemedImage(initialSetup[i]);
+					tiles[i].Invalidate();
 				}
 			}
 

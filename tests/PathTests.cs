@@ -68,7 +68,8 @@ namespace LogicGames3.Tests
 			Assert.Equal(TileSide.Top, game.Tiles[3].Sides);
 			Assert.Contains(RegionHelper.FindRegionsList(RegionHelper.GetBorderLayout(game.Tiles.ToArray()), 3), region => region.Length == 1 && region[0] == 0);
 
-			game.Play(game.Steps("1L"));
+			game.Play(game.Steps("1L 0R"));
+			Assert.Equal(hedge, game.Tiles[0].Sides);
 			Assert.Equal(TileSide.Left, game.Tiles[1].Sides);
 			game.Play(game.Steps("1B 2B"));
 			game.Play("press Undo", "press Restart", "reopen");
