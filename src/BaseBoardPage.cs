@@ -306,13 +306,12 @@ namespace LogicGames3
 			MiddleBarView.AddView(tile);
 		}
 
-		// Reads "COLUMNSxROWS" into ColumnCount and RowCount, and returns them.
-		protected int[] ParseOddSize(string oddSize)
+		// Reads "COLUMNSxROWS" into ColumnCount and RowCount.
+		protected void ParseOddSize(string oddSize)
 		{
 			string[] parts = oddSize.Split('x');
 			columnCount = int.Parse(parts[0]);
 			rowCount = int.Parse(parts[1]);
-			return new int[] { columnCount, rowCount };
 		}
 
 		protected static int ParseCharEsa(char c, char maxChar = 'F')

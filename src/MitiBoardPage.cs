@@ -24,7 +24,7 @@ namespace LogicGames3
             solutionString = puzzleDetails[3];
             // ParseOddSize reads the board dimensions from index 4, which are used through
             // RowCount and ColumnCount.
-            int[] sizeMNay = ParseOddSize(puzzleDetails[4]);
+            ParseOddSize(puzzleDetails[4]);
 
             tileWidth = MiddleBarView.Frame.Width / boardSize;
 
@@ -86,7 +86,7 @@ namespace LogicGames3
         protected override BoardTile CreateBoardTile(int tileIndex)
         {
             BorderPathBoardTile _tile = new BorderPathBoardTile(this, tileWidth, tileIndex, ContentBrush.Accent, 0.6f);
-            _tile.BorderTapped += tile_BorderTappedZoo;
+            _tile.BorderTapped += enclosureTile_BorderTapped;
             _tile.RestoreBorderTriggered += tile_RestoreBorderTriggered;
             _tile.SetBorder(TileBorders.MinTileBorders);
 
@@ -104,11 +104,11 @@ namespace LogicGames3
         /// Each border tap goes through the base handler first and then refreshes the enclosures,
         /// and the base handler's result is passed on.
         /// </summary>
-        public bool tile_BorderTappedZoo(BorderPathBoardTile sender, TileSide tapPosition)
+        public bool enclosureTile_BorderTapped(BorderPathBoardTile sender, TileSide tapPosition)
         {
-            bool retFlag = tile_BorderTapped(sender, tapPosition);
+            bool handled = tile_BorderTapped(sender, tapPosition);
             FillEnclosures();
-            return retFlag;
+            return handled;
         }
 
         void FillEnclosures()
