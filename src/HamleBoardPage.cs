@@ -71,14 +71,13 @@ namespace LogicGames3
 
         protected override BoardTile CreateBoardTile(int tileIndex)
         {
-            float opacity = textAlpha;
             BoardTile tile = new BoardTile(this, tileWidth, tileIndex);
 
             tile.SetBackground(Color.Transparent);
 
             char c = initialSetup[tileIndex];
 
-            tile.AddPossibleContent(BoardTileContentType.TextEditable, "", null, ContentBrush.Subtle).Opacity = opacity;
+            tile.AddPossibleContent(BoardTileContentType.TextEditable, "", null, ContentBrush.Subtle).Opacity = textAlpha;
             // A '.' in the setup marks a cell with no basket; any other character is read as the
             // basket's number.
             if (c != '.')
@@ -292,7 +291,6 @@ namespace LogicGames3
         {
             // The snapshot copy keeps history entries separate from the live array, so later moves
             // cannot change them.
-            BoardTile tile = tiles[status.TileIndex];
             int[] value = (int[])(status.ExtraValue);
             basketMovedTo = new int[value.Length];
             Array.Copy(value, basketMovedTo, value.Length);
@@ -454,8 +452,8 @@ namespace LogicGames3
                 List<int> tilesIndex = WhatBasketsHaveMovedOnThisTile(i);
                 if (tilesIndex.Count == 0)
                 {
-                    char basketNumbe = '.';
-                    if (solutionString[i] != basketNumbe)
+                    char basketNumber = '.';
+                    if (solutionString[i] != basketNumber)
                     {
                         if (highlightError)
                         {
@@ -468,8 +466,8 @@ namespace LogicGames3
                 {
                     foreach (int tilesIndexItem in tilesIndex)
                     {
-                        char basketNumbe = initialSetup[tilesIndexItem];
-                        if (solutionString[i] != basketNumbe)
+                        char basketNumber = initialSetup[tilesIndexItem];
+                        if (solutionString[i] != basketNumber)
                         {
                             if (highlightError)
                             {

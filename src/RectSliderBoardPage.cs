@@ -21,7 +21,7 @@ namespace LogicGames3
 		/// squared in SetupBoard.
 		/// </summary>
 		private int[] basketMovedTo;
-		private Paint drawPaint, drawPaint2;
+		private Paint drawPaint, outlinePaint;
 		private Paint fillPaint;
 		private Drawable unmovedTableImage, movedTableImage, floor;
 		private string unmovedTable = "Images/TileContent/wood1.png";
@@ -47,7 +47,7 @@ namespace LogicGames3
 			movedTableImage = ImageHelper.LoadImage(this, movedTable);
 
 			drawPaint = DrawHelpers.CreateDrawPaint(lineColour, SizeHelper.ValueOf(lineWidth));
-			drawPaint2 = DrawHelpers.CreateDrawPaint(AllColoursHelper.DarkGray, SizeHelper.ValueOf(lineWidth));
+			outlinePaint = DrawHelpers.CreateDrawPaint(AllColoursHelper.DarkGray, SizeHelper.ValueOf(lineWidth));
 			fillPaint = DrawHelpers.CreateFillPaint(lineColour);
 
 			// Picnic setup
@@ -145,12 +145,12 @@ namespace LogicGames3
 			var baskets = WhatBasketsHaveMovedOnThisTile(tile.Index);
 			if (baskets.Count > 0)
 			{
-				var moved0 = baskets[0];
+				var basketIndex = baskets[0];
 
-				basketMovedTo[moved0] = -1;
+				basketMovedTo[basketIndex] = -1;
 				RedrawPicnic();
 
-				return tiles[moved0];
+				return tiles[basketIndex];
 			}
 
 			return null;
@@ -261,9 +261,9 @@ namespace LogicGames3
 				else
 					row = tileDragPosition.Y;
 
-				int newPos2 = row * boardSize + col;
+				int newPos = row * boardSize + col;
 				TileSide dir = GetDirectionOfMovement(row, col, tileDragPosition);
-				FlingPicnicBasket(tiles[startTileIndex], tiles[newPos2], dir);
+				FlingPicnicBasket(tiles[startTileIndex], tiles[newPos], dir);
 
 				tileDragPosition.Y = row;
 				tileDragPosition.X = col;
@@ -461,7 +461,6 @@ namespace LogicGames3
 
 		protected override void RestoreBoardTileStatusFromHistory(TileStatus status)
 		{
-			var tile = tiles[status.TileIndex];
 			int[] basketStatus = (int[])status.ExtraValue;
 
 			// A fresh array is assigned, so the status arrays stored in history are never changed
@@ -511,7 +510,7 @@ namespace LogicGames3
 
 			var deltaX = moved.Center.X - boardTileStart.Center.X;
 			var deltaY = moved.Center.Y - boardTileStart.Center.Y;
-			var anim = AnimationHelper.CreateTranslateAnimation(animationImageView, 500, 0, 0f, (float)deltaX, 0f, (float)deltaY);
+			var anim = AnimationHelper.CreateTranslateAnimation(animationImageView, 500, 0, 0f, deltaX, 0f, deltaY);
 			anim.AnimationEnd += (sender, e) =>
 			{
 				AnimationHelper.CrossFadeImage(animationImageView, 500, unmovedTableImage, movedTableImage);
@@ -596,10 +595,10 @@ namespace LogicGames3
 			// The floor and every move line are drawn into one bitmap that is set as the board
 			// background behind the tiles.
 			Bitmap bmp = Bitmap.CreateBitmap(MiddleBarView.Frame.Width, MiddleBarView.Frame.Height, Bitmap.Config.Argb8888);
-			Canvas canvasBackup = new Canvas(bmp);
+			Canvas canvas = new Canvas(bmp);
 
 			floor.SetBounds(0, 0, MiddleBarView.Frame.Width, MiddleBarView.Frame.Height);
-			floor.Draw(canvasBackup);
+			floor.Draw(canvas);
 
 			foreach (var item in arrows)
 			{
@@ -609,16 +608,16 @@ namespace LogicGames3
 				Point startPoint = startTile.Center;
 				Point endPoint = endTile.Center;
 
-				canvasBackup.DrawLine(startPoint.X, startPoint.Y, endPoint.X, endPoint.Y, drawPaint);
+				canvas.DrawLine(startPoint.X, startPoint.Y, endPoint.X, endPoint.Y, drawPaint);
 
-				var delta = SizeHelper.ValueOf(7);
-				canvasBackup.DrawCircle(startPoint.X, startPoint.Y, delta, fillPaint);
-				canvasBackup.DrawCircle(startTile.Center.X, startTile.Center.Y, delta, fillPaint);
-				canvasBackup.DrawCircle(startTile.Center.X, startTile.Center.Y, delta, drawPaint2);
+				var radius = SizeHelper.ValueOf(dotRadius);
+				canvas.DrawCircle(startPoint.X, startPoint.Y, radius, fillPaint);
+				canvas.DrawCircle(startTile.Center.X, startTile.Center.Y, radius, fillPaint);
+				canvas.DrawCircle(startTile.Center.X, startTile.Center.Y, radius, outlinePaint);
 			}
 
-			var cont = SetBackgroundImage(bmp);
-			MiddleBarView.SendToBack(cont);
+			var imageView = SetBackgroundImage(bmp);
+			MiddleBarView.SendToBack(imageView);
 		}
 
 		protected override bool CheckSolution(bool highlightError)
