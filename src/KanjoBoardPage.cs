@@ -104,10 +104,10 @@ namespace LogicGames3
                 {
                     if (tile.CurrentContentType == BoardTileContentType.Image)
                     {
-                        int num = Array.IndexOf(pipeTileTypes, solutionString[i]);
-                        // Content index 0 is EmptyUndefined, so the pipe at array position num
-                        // sits at content index num + 1.
-                        if (tile.ContentIndex != (num + 1))
+                        int pipeIndex = Array.IndexOf(pipeTileTypes, solutionString[i]);
+                        // Content index 0 is EmptyUndefined, so the pipe at array position
+                        // pipeIndex sits at content index pipeIndex + 1.
+                        if (tile.ContentIndex != (pipeIndex + 1))
                         {
                             // solution not correct
                             if (highlightError)
@@ -138,9 +138,9 @@ namespace LogicGames3
 
             //the index of a character in pipeTileTypes is the same as the position in the pipeImages list,
             //but one less.
-            int num = Array.IndexOf(pipeTileTypes, solutionString[tile.Index]) + 1;
+            int contentIndex = Array.IndexOf(pipeTileTypes, solutionString[tile.Index]) + 1;
 
-            tile.ContentIndex = num;
+            tile.ContentIndex = contentIndex;
 
             blockerTileStatus = new TileStatus(tile, pathTileStatus);
 

@@ -123,7 +123,7 @@ namespace LogicGames3
 
             foreach (int[] regionArray in regionList)
             {
-                bool IsDual = false;
+                bool isPlank = false;
 
                 // A region counts as a plank only when it is exactly 3 tiles long and holds at
                 // least one clue tile.
@@ -133,13 +133,13 @@ namespace LogicGames3
                     {
                         if (initialSetup[regionArray[r]] != '.')
                         {
-                            IsDual = true;
+                            isPlank = true;
                             break;
                         }
                     }
                 }
 
-                if (IsDual)
+                if (isPlank)
                 {
                     // A plank in one column is vertical.
                     string wood = regionArray[0] % boardSize == regionArray[1] % boardSize && regionArray[1] % boardSize == regionArray[2] % boardSize ? woodV : woodH;

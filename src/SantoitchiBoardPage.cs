@@ -175,9 +175,9 @@ namespace LogicGames3
 				item.SetBackgroundItem2(BoardTileContentType.EmptyUndefined, null, null, ContentBrush.Normal, FillShape.Square);
 			}
 
-			var str = RegionHelper.GetBorderLayout(tiles.ToArray());
+			var layout = RegionHelper.GetBorderLayout(tiles.ToArray());
 
-			var regions = RegionHelper.FindRegionsList(str, boardSize);
+			var regions = RegionHelper.FindRegionsList(layout, boardSize);
 
 			foreach (int[] region in regions)
 			{

@@ -101,8 +101,8 @@ namespace LogicGames3
 					string currentValue = tile.GetCurrentFixedTextValue();
 					// The entered digit is re-encoded with GetCharEsa so it compares with the
 					// encoded solution character.
-					char correctChar = Helpers.GetCharEsa(int.Parse(currentValue));
-					if (correctChar != this.solutionString[i])
+					char enteredChar = Helpers.GetCharEsa(int.Parse(currentValue));
+					if (enteredChar != this.solutionString[i])
 					{
 						// ERROR (incorrect tile content)
 						if (highlightError)

@@ -125,8 +125,8 @@ namespace LogicGames3
             initialSetup = puzzleDetails[2];
             bordersLayout = puzzleDetails[3];
             solutionString = puzzleDetails[4];
-            string sizeInfo = puzzleDetails[5];
-            switch (sizeInfo)
+            string ruleType = puzzleDetails[5];
+            switch (ruleType)
             {
                 case "XV":
                     SetInfoPanelButton("XV (Fifteen)");
@@ -139,11 +139,11 @@ namespace LogicGames3
 
             // maxNumber is the largest value found in the solution; characters that cannot be
             // parsed are skipped.
-            for (int row = 0; row < solutionString.Length; row++)
+            for (int i = 0; i < solutionString.Length; i++)
             {
                 try
                 {
-                    int val = Helpers.ParseCharEsa(solutionString[row], 'Z');
+                    int val = Helpers.ParseCharEsa(solutionString[i], 'Z');
                     if (val > maxNumber)
                     {
                         maxNumber = val;
@@ -281,8 +281,8 @@ namespace LogicGames3
                             // Only TextFixed content reaches this point, and for these tiles that
                             // is always one of the digit entries, so the parse gets a digit.
                             int n = int.Parse(val);
-                            int val2 = Helpers.ParseCharEsa(solutionString[i], 'Z');
-                            if (val2 != n)
+                            int solutionValue = Helpers.ParseCharEsa(solutionString[i], 'Z');
+                            if (solutionValue != n)
                             {
                                 if (highlightError)
                                 {
