@@ -25,8 +25,8 @@ namespace LogicGames3
 
 			// puzzleDetails[2] holds one character per tile in row-major order, so its length must
 			// be at least boardSize squared.
-			initialSetup = puzzleDetails[2];
-			solutionString = puzzleDetails[3];
+			initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+			solutionString = puzzleDetails[PuzzleAttribs.Solution];
 
 			// Subtracting 0.1 keeps the summed tile widths just under the bar width, so rounding
 			// cannot push the last column past the edge.

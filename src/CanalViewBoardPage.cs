@@ -20,8 +20,8 @@ namespace LogicGames3
 
 		protected override void SetupBoard()
 		{
-			initialSetup = puzzleDetails[2];
-			solutionString = puzzleDetails[3];
+			initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+			solutionString = puzzleDetails[PuzzleAttribs.Solution];
 
 			tileWidth = (float)MiddleBarView.Frame.Width / (float)boardSize - .1f;
 

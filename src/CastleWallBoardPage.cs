@@ -25,7 +25,7 @@ namespace LogicGames3
 
 		protected override void SetupBoard()
 		{
-			initialSetup = puzzleDetails[2];
+			initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
 			initialSetupBW = puzzleDetails[3];
 			// Letters are turned into arrow glyphs before splitting, so the space-separated clue
 			// tokens show the arrow characters.

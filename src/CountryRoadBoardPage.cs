@@ -16,7 +16,7 @@ namespace LogicGames3
 
 		protected override void SetupBoard()
 		{
-			initialSetup = puzzleDetails[2];
+			initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
 			borderSetup = puzzleDetails[3];
 			solutionString = puzzleDetails[4];
 

@@ -45,8 +45,8 @@ namespace LogicGames3
 
 		protected override void SetupBoard()
 		{
-			initialSetup = puzzleDetails[2];
-			solutionString = puzzleDetails[3];
+			initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+			solutionString = puzzleDetails[PuzzleAttribs.Solution];
 
 			// puzzleDetails[4] sets RowCount and ColumnCount, and the loops below use those values
 			// instead of boardSize.

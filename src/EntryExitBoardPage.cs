@@ -21,7 +21,7 @@ namespace LogicGames3
 		{
 			// This game has no clue layer; the setup string describes only the borders.
 			borderSetup = puzzleDetails[2];
-			solutionString = puzzleDetails[3];
+			solutionString = puzzleDetails[PuzzleAttribs.Solution];
 			var lastRowMissingString = puzzleDetails[4];
 
 			// puzzleDetails[4] must be an integer; if it differs from boardSize, the last row is

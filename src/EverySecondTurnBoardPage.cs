@@ -20,8 +20,8 @@ namespace LogicGames3
 
 		protected override void SetupBoard()
 		{
-			initialSetup = puzzleDetails[2];
-			solutionString = puzzleDetails[3];
+			initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+			solutionString = puzzleDetails[PuzzleAttribs.Solution];
 			// puzzleDetails[4] is always parsed here, so an odd-size field is required for this
 			// game.
 			ParseOddSize(puzzleDetails[4]);

@@ -19,8 +19,8 @@ namespace LogicGames3
         {
             // puzzleDetails holds the initial layout at index 2 and the solution at index 3, and
             // both are indexed row-major, one char per tile.
-            initialSetup = puzzleDetails[2];
-            solutionString = puzzleDetails[3];
+            initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+            solutionString = puzzleDetails[PuzzleAttribs.Solution];
 
             // Subtracting 0.1f keeps the summed tile widths just under the frame width, so
             // rounding cannot push the last column past the edge.

@@ -45,8 +45,8 @@ namespace LogicGames3
             picnicBasketImage = ImageHelper.LoadImage(this, picnicBasket);
             matImage = ImageHelper.LoadImage(this, mat);
 
-            initialSetup = puzzleDetails[2];
-            solutionString = puzzleDetails[3];
+            initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+            solutionString = puzzleDetails[PuzzleAttribs.Solution];
 
             tileWidth = ((float)MiddleBarView.Frame.Width / boardSize);
             SetupBoardGrid(boardSize, 0);

@@ -23,8 +23,8 @@ namespace LogicGames3
 
         protected override void SetupBoard()
         {
-            initialSetup = puzzleDetails[2];
-            solutionString = puzzleDetails[3];
+            initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+            solutionString = puzzleDetails[PuzzleAttribs.Solution];
 
             tileWidth = MiddleBarView.Frame.Width / boardSize;
 

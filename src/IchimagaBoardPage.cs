@@ -22,8 +22,8 @@ namespace LogicGames3
 
 		protected override void SetupBoard()
 		{
-			initialSetup = puzzleDetails[2];
-			solutionString = puzzleDetails[3];
+			initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+			solutionString = puzzleDetails[PuzzleAttribs.Solution];
 			// The fifth field picks the rule variant: "C" and "M" label the info button, and any
 			// other value adds no button.
 			string ruleType = puzzleDetails[4];

@@ -20,8 +20,8 @@ namespace LogicGames3
 
         protected override void SetupBoard()
         {
-            initialSetup = puzzleDetails[2];
-            solutionString = puzzleDetails[3];
+            initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+            solutionString = puzzleDetails[PuzzleAttribs.Solution];
             // ParseOddSize reads the board dimensions from index 4, which are used through
             // RowCount and ColumnCount.
             ParseOddSize(puzzleDetails[4]);

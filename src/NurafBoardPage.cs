@@ -27,8 +27,8 @@ namespace LogicGames3
 
         protected override void SetupBoard()
         {
-            initialSetup = puzzleDetails[2];
-            solutionString = puzzleDetails[3];
+            initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
+            solutionString = puzzleDetails[PuzzleAttribs.Solution];
 
             if (!string.IsNullOrEmpty(puzzleDetails[4]))
             {

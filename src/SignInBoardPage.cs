@@ -28,7 +28,7 @@ namespace LogicGames3
 
 		protected override void SetupBoard()
 		{
-			initialSetup = puzzleDetails[2];
+			initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
 			// This page reads one more field than the others, so the solution is at index 4.
 			string lines = puzzleDetails[3];
 			solutionString = puzzleDetails[4];

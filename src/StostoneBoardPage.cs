@@ -31,7 +31,7 @@ namespace LogicGames3
 
 		protected override void SetupBoard()
 		{
-			initialSetup = puzzleDetails[2];
+			initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
 			bordersLayout = puzzleDetails[3];
 			solutionString = puzzleDetails[4];
 

@@ -122,7 +122,7 @@ namespace LogicGames3
         string bordersLayout = "";
         protected override void SetupBoard()
         {
-            initialSetup = puzzleDetails[2];
+            initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup];
             bordersLayout = puzzleDetails[3];
             solutionString = puzzleDetails[4];
             string ruleType = puzzleDetails[5];

@@ -45,8 +45,8 @@ namespace LogicGames3
         string woodV = "Images/TileContent/wood vertical.jpg";
         protected override void SetupBoard()
         {
-            initialSetup = puzzleDetails[2]; 
-            solutionString = puzzleDetails[3];
+            initialSetup = puzzleDetails[PuzzleAttribs.InitialSetup]; 
+            solutionString = puzzleDetails[PuzzleAttribs.Solution];
             
             ParseOddSize(puzzleDetails[4]);
 
