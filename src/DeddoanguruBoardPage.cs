@@ -105,7 +105,7 @@ namespace LogicGames3
 				return false;
 			}
 
-			int setupValue;
+			int solutionValue;
 			BorderPathBoardTile tile;
 
 			for (int tileIndex = 0; tileIndex < ColumnCount * RowCount; tileIndex++)
@@ -114,9 +114,9 @@ namespace LogicGames3
 
 				// Each solution character encodes the expected border mask and is compared to
 				// MarkedBorderPath as an int.
-				setupValue = ParseCharEsa(solutionString[tileIndex] );
+				solutionValue = ParseCharEsa(solutionString[tileIndex] );
 
-				if (setupValue != (int)(tile.MarkedBorderPath) )
+				if (solutionValue != (int)(tile.MarkedBorderPath) )
 				{
 					if( highlightError)
 					{

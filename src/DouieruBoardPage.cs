@@ -124,7 +124,7 @@ namespace LogicGames3
 				return false;
 			}
 
-			int totalSolution;
+			int solutionValue;
 			BorderPathBoardTile tile;
 
 			for (int tileIndex = 0; tileIndex < boardSize * boardSize; tileIndex++)
@@ -133,9 +133,9 @@ namespace LogicGames3
 
 				// Each solution character encodes the expected border mask and is compared to
 				// MarkedBorderPath as an int.
-				totalSolution = ParseCharEsa(solutionString[tileIndex] );
+				solutionValue = ParseCharEsa(solutionString[tileIndex] );
 
-				if (totalSolution != (int)(tile.MarkedBorderPath) )
+				if (solutionValue != (int)(tile.MarkedBorderPath) )
 				{
 					if( highlightError)
 					{
